@@ -145,6 +145,7 @@ public class GamePanel : PanelLogic
         }
         );
         BindButton("Photo", ShootScreen);
+        BindButton("ReplayBtn", Replay);
         BindButton("CloseCongratulation", () =>
         {
             congratulationRoot.SetActive(false);
@@ -538,9 +539,8 @@ public class GamePanel : PanelLogic
     /// <param name="complete">左右边之一的颜色是否选中</param>
     public void CheckBtnState(int index, bool complete)
     {
-        // Buttons are keyed from 0 by palette position, so index + 1 must be below the colour
-        // count, or the dictionary lookup throws.
-        btns[(index + 1)].gameObject.FindChild("Complete").SetActive(complete);
+        // Buttons are keyed from 0 by palette position, the same as index.
+        btns[index].gameObject.FindChild("Complete").SetActive(complete);
     }
     #endregion
 

@@ -1,0 +1,5 @@
+public class ImageInfoData
+{
+    public string ID;
+    public string Type;
+}

@@ -1,0 +1,9 @@
+// Stand-in for Unity's UnityEngine.FilterMode.
+namespace UnityEngine
+{
+    public enum FilterMode
+    {
+        Point,
+        Bilinear
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for Unity's UnityEngine.NetworkReachability.
+namespace UnityEngine
+{
+    public enum NetworkReachability
+    {
+        NotReachable,
+        ReachableViaLocalAreaNetwork
+    }
+}

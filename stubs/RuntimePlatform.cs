@@ -1,0 +1,12 @@
+// Stand-in for Unity's UnityEngine.RuntimePlatform.
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        LinuxPlayer,
+        WindowsPlayer,
+        OSXPlayer,
+        Android,
+        IPhonePlayer
+    }
+}
