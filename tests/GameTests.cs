@@ -60,7 +60,7 @@ public class GameTests
     public void QuittingSavesThePaintAndTheNextRunRestoresItWithTheBanner()
     {
         string data = NewDataPath();
-        string first = Run("click ColorBtn 2;click ColorBtn 2;tap 2 1;click QuitBtn;wait 0.1;show", data);
+        string first = Run("click ColorBtn 2;click ColorBtn 2;tap 2 1;tap 2 1;click QuitBtn;wait 0.1;show", data);
         Assert.Contains("TJGA.T0U: quit\n", first);
         Assert.Contains("TJGA.T09: 0.05 paint:1,erase:0 1\n", first);
         Assert.EndsWith("\nMainPanel\n  LoopScroll2\n", first);
@@ -92,7 +92,7 @@ public class GameTests
     public void AFinishedPictureCongratulatesOnceAndTipsTheWrongCell()
     {
         string data = NewDataPath();
-        string[] shows = Shows(Run("tap 0 4;show;" + Colour1 + Colour2And3 + "show;click CloseCongratulation;tap 2 4;show;wait 1;click EraserBtn;tap 0 4;zoom 9;show", data));
+        string[] shows = Shows(Run("tap 0 4;show;" + Colour1 + Colour2And3 + "show;click CloseCongratulation;tap 2 4;show;wait 1;click EraserBtn;tap 0 4;zoom 9;show;zoom -9;click QuitBtn", data));
         Assert.DoesNotContain("WrongTip", shows[1]);
         Assert.Contains("CongratulationImage sprite 6x5: #E53935 #E53935 #FFFFFF #FFFFFF #E53935 #FFFFFF / #E53935 #3E2723 #E53935", shows[2]);
         Assert.Contains("WrongTip at -177.92,142.33\n", shows[2]);
@@ -107,12 +107,12 @@ public class GameTests
     [Fact]
     public void TheEraserCountsDownOnePressAPickAndAnAdRefillsIt()
     {
-        const string erasing = "tap 1 4;click EraserBtn;click EraserBtn;tap 1 4;click ColorBtn 1;click EraserBtn;click ColorBtn 1;click EraserBtn;click ColorBtn 1;click EraserBtn;show";
+        const string erasing = "tap 1 4;click EraserBtn;click EraserBtn;tap 1 4;click ColorBtn 1;click EraserBtn;click ColorBtn 1;click EraserBtn;click ColorBtn 1;click EraserBtn;show;click ColorBtn 1;click EraserBtn;show";
         string filled = Run(erasing);
         Assert.Single(Regex.Matches(filled, "已经用了1次"));
         Assert.Contains("已经用了3次", filled);
         Assert.Contains("Ad: insert shown\nToast: 已经看广告获得3次", filled);
-        Assert.Contains("EraserTip sprite 2\n", filled);
+        Assert.Matches(@"EraserTip sprite 2\n(.|\n)*EraserTip sprite 1\n", filled);
         Assert.Contains("cells 4: #FFFFFF #FFFFFF #FFFFFF", filled);
         string unfilled = Run(erasing, null, "TJSDK_AD_FILL=0");
         Assert.Contains("Ad: insert not filled\nToast: 暂无广告", unfilled);
