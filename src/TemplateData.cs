@@ -17,8 +17,7 @@ public class TemplateData<T> where T : new()
             T template = new T();
             for (int i = 0; i < fields.Length; i++)
             {
-                var field = typeof(T).GetField(fields[i]);
-                field.SetValue(template, Convert.ChangeType(values[i], field.FieldType));
+                typeof(T).GetField(fields[i]).SetValue(template, values[i]);
             }
             templates[values[0]] = template;
         }
