@@ -712,6 +712,11 @@ public class GamePanel : PanelLogic
     public void Replay()
     {
 
+        if (_texRender != null)
+        {
+            Destroy(AniImage.sprite);
+            Destroy(_texRender);
+        }
         // A copy of texRender is drawn into, so replays start from the stored texture each time
         // and never modify it.
         _texRender = Instantiate(texRender);
@@ -759,6 +764,11 @@ public class GamePanel : PanelLogic
         topLogo.SetActive(false);
         TJGA.Event("finish_game");
         StartRec();
+        if (_texRender != null)
+        {
+            Destroy(AniImage.sprite);
+            Destroy(_texRender);
+        }
         _texRender = Instantiate(texRender);
         _texRender.filterMode = FilterMode.Point;
         _texRender.Apply();
@@ -895,6 +905,7 @@ public class GamePanel : PanelLogic
         RenderTexture.active = null;
         Destroy(mRender);
         byte[] bytes = mTexture.EncodeToPNG();
+        Destroy(mTexture);
         string Path_save = string.Empty;
 
         if (Application.platform == RuntimePlatform.Android)
@@ -917,11 +928,12 @@ public class GamePanel : PanelLogic
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            // On iOS the path is only built, and nothing is written on that platform.
+            // On iOS the image is written to the app's Documents folder.
             string savePath = Application.persistentDataPath.Substring(0, Application.persistentDataPath.Length - 5);
             savePath = savePath.Substring(0, savePath.LastIndexOf('/')) + "/Documents/";
             Path_save = savePath;
             Path_save += mFileName;
+            File.WriteAllBytes(Path_save, bytes);
         }
 
         Debug.Log(BitConverter.ToString(bytes));

@@ -166,7 +166,7 @@ public class GameTests
     }
 
     [Fact]
-    public void APhotoIsSavedOnAndroidAndTheReplayLeadsBack()
+    public void APhotoIsSavedOnAndroidAndIOSAndTheReplayLeadsBack()
     {
         string output = Run("tap 1 4;click PlayAniBtn;click Photo;wait 0.1;show;wait 2;show;click QuitBtn;show;click PlayAniBtn;wait 2;click MainMenu;wait 0.1;show",
             null, "UNITY_PLATFORM=Android");
@@ -182,5 +182,8 @@ public class GameTests
         Assert.Contains("Analyze: back_main\n", shows[3]);
         Assert.Contains("TJGA.T09: 0.05 paint:1,erase:0 0", shows[3]);
         Assert.StartsWith("MainPanel\n", shows[4]);
+        string documents = Path.Combine(NewDataPath(), "Documents");
+        Run("tap 1 4;click PlayAniBtn;click Photo;wait 0.1", documents, "UNITY_PLATFORM=IPhonePlayer");
+        Assert.Equal(0x89, File.ReadAllBytes(Directory.GetFiles(documents, "img*.png").Single())[0]);
     }
 }
