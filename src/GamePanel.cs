@@ -13,12 +13,12 @@ public class GamePanel : PanelLogic
     public Sprite[] EarseTip;
     string lastID;
 
-    public class PiontData
+    public class PointData
     {
         public int i;
         public int j;
         public Color color;
-        public PiontData(int _i, int _j,Color _color)
+        public PointData(int _i, int _j,Color _color)
         {
             i = _i;
             j = _j;
@@ -68,7 +68,7 @@ public class GamePanel : PanelLogic
     GameObject topLogo;
     string Level;
     ColorUnit wrongUnit;
-    List<PiontData> piontDatas;
+    List<PointData> pointDatas;
 
     public GamePanel() : base("GamePanel")
     {
@@ -781,7 +781,7 @@ public class GamePanel : PanelLogic
         MainMenu.gameObject.SetActive(false);
         quitBtn.transform.parent.gameObject.SetActive(false);
 
-        piontDatas = new List<PiontData>();
+        pointDatas = new List<PointData>();
         // History is a ';'-separated list of "i,j,colour" entries. An empty segment, such as one
         // left by a trailing ';', has fewer than three fields and fails on tempData[2].
         string[] histories = history.Split(';');
@@ -793,7 +793,7 @@ public class GamePanel : PanelLogic
             // comma-separated fields, or the lookup or index throws.
             if (tempData[2].Equals("-2"))
             {
-                piontDatas.Add(new PiontData(
+                pointDatas.Add(new PointData(
                         tempData[0].IntParse(),
                         tempData[1].IntParse(),
                         Color.white
@@ -801,7 +801,7 @@ public class GamePanel : PanelLogic
             }
             else
             {
-                piontDatas.Add(new PiontData(
+                pointDatas.Add(new PointData(
                         tempData[0].IntParse(),
                         tempData[1].IntParse(),
                         colorList[tempData[2].IntParse()]
@@ -810,7 +810,7 @@ public class GamePanel : PanelLogic
         }
         //   人工延缓
 
-        int single = piontDatas.Count / 200 +1;
+        int single = pointDatas.Count / 200 +1;
         // Pacing for replay: at most one pixel per tickLimit fixed steps. Example: 900 points
         // gives single = 900/200+1 = 5 and tickLimit = 10/5+1 = 3; 4000 points gives single = 21
         // and tickLimit = 1, so one pixel every fixed step.
@@ -842,14 +842,14 @@ public class GamePanel : PanelLogic
     #region 绘制当前点的颜色
     private void SetPoint()
     {
-        if (index >= piontDatas.Count)
+        if (index >= pointDatas.Count)
         {
             startDraw = false;
             CheckAndStopRec();
             return;
         }
 
-        PiontData d = piontDatas[index];
+        PointData d = pointDatas[index];
         // One pixel per step. Apply is called each time so the sprite shows the change right away.
         _texRender.SetPixel(d.i, d.j, d.color);
         _texRender.Apply();
