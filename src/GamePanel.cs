@@ -700,9 +700,9 @@ public class GamePanel : PanelLogic
 
     #region 设置动画纹理
     Texture2D texRender;
-    public void SetAniTexture2D(Texture2D __texRender)
+    public void SetAniTexture2D(Texture2D texture)
     {
-        texRender = __texRender;
+        texRender = texture;
         texRender.Apply();
     }
     #endregion
@@ -1057,8 +1057,8 @@ public class GamePanel : PanelLogic
             return;
         PlayerPrefs.SetInt("Con" + imageID, 1);
         congratulationRoot.SetActive(true);
-        Texture2D __texRender = GameControl.Instance.GetTexture2D();
-        congratulationImage.sprite = Sprite.Create(__texRender, new Rect(0, 0, __texRender.width, __texRender.height), Vector2.zero);
+        Texture2D texture = GameControl.Instance.GetTexture2D();
+        congratulationImage.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
 
     }
     #endregion
