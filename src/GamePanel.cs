@@ -206,9 +206,9 @@ public class GamePanel : PanelLogic
                 if (lastBtn != null)
                 {
                     lastBtn.transform.GetComponent<RectTransform>().sizeDelta = new Vector3(61, 61);
-                    GameObject go_1 = lastBtn.gameObject.FindChild("Painting");  //找到子物体面板
-                    if (go_1 != null)
-                        go_1.SetActive(false);
+                    GameObject painting = lastBtn.gameObject.FindChild("Painting");  //找到子物体面板
+                    if (painting != null)
+                        painting.SetActive(false);
                     // lastBtn is only moved to the eraser when a previous button existed. If
                     // lastBtn was null, it stays null.
                     lastBtn = eraserBtn;
@@ -250,9 +250,9 @@ public class GamePanel : PanelLogic
                     if (lastBtn != null)
                     {
                         lastBtn.transform.GetComponent<RectTransform>().sizeDelta = new Vector3(61, 61);
-                        GameObject go_1 = lastBtn.gameObject.FindChild("Painting");  //找到子物体面板
-                        if (go_1 != null)
-                            go_1.SetActive(false);
+                        GameObject painting = lastBtn.gameObject.FindChild("Painting");  //找到子物体面板
+                        if (painting != null)
+                            painting.SetActive(false);
                         lastBtn = eraserBtn;
                     }
 
@@ -282,9 +282,9 @@ public class GamePanel : PanelLogic
                             if (lastBtn != null)
                             {
                                 lastBtn.transform.GetComponent<RectTransform>().sizeDelta = new Vector3(61, 61);
-                                GameObject go_1 = lastBtn.gameObject.FindChild("Painting");  //找到子物体面板
-                                if (go_1 != null)
-                                    go_1.SetActive(false);
+                                GameObject painting = lastBtn.gameObject.FindChild("Painting");  //找到子物体面板
+                                if (painting != null)
+                                    painting.SetActive(false);
                                 lastBtn = eraserBtn;
                             }
                           
@@ -458,12 +458,12 @@ public class GamePanel : PanelLogic
             GameObject go = Instantiate(colorRoot, colorRootContent.transform, false);
             go.FindChild<Image>("ColorBtn").color = GameControl.Instance.colorlist[i];
             go.SetActive(true);
-            Color temp = GameControl.Instance.colorlist[i];
+            Color color = GameControl.Instance.colorlist[i];
             int index = i;
             Text text = go.FindChild<Text>("ColorNum");
             text.text = (index + 1).ToString();
             float h = 0, s = 0, v = 0;
-            Color.RGBToHSV(temp, out h, out s, out v);
+            Color.RGBToHSV(color, out h, out s, out v);
             // The number label is white on dark swatches (HSV value below 0.6) and black on
             // lighter ones, to keep it readable.
             if (v < 0.6)
@@ -488,19 +488,19 @@ public class GamePanel : PanelLogic
                     return;
                 }
                 GameControl.Instance.selecteChanged++;
-                GameControl.Instance.selectedColor = temp;
+                GameControl.Instance.selectedColor = color;
                 GameControl.Instance.selectedColorIndex = index;
-                GameObject go_1 = tempBtn.gameObject.FindChild("Painting");  //找到黑点
-                go_1.SetActive(true);
+                GameObject painting = tempBtn.gameObject.FindChild("Painting");  //找到黑点
+                painting.SetActive(true);
                 GameControl.Instance.RefreshSelectImages();
                 ((RectTransform)tempBtn.transform).DOSizeDelta(new Vector2(70, 70), 0.1f, false);
                 if (lastBtn != null)
                 {
                     lastBtn.transform.DOKill(true);
                     lastBtn.transform.GetComponent<RectTransform>().sizeDelta = new Vector3(61, 61);
-                    GameObject go_2 = lastBtn.gameObject.FindChild("Painting");  //用临时变量避免 上次选中的颜色出现黑点
-                    if (go_2 != null)
-                        go_2.SetActive(false);
+                    GameObject lastPainting = lastBtn.gameObject.FindChild("Painting");  //用临时变量避免 上次选中的颜色出现黑点
+                    if (lastPainting != null)
+                        lastPainting.SetActive(false);
                 }
 
                 lastBtn = tempBtn;
@@ -511,7 +511,7 @@ public class GamePanel : PanelLogic
             // that, selecteChanged is not incremented for it.
             if (i == 0)
             {
-                GameControl.Instance.selectedColor = temp;
+                GameControl.Instance.selectedColor = color;
                 GameControl.Instance.selectedColorIndex = 0;
                 ((RectTransform)tempBtn.transform).DOSizeDelta(new Vector2(70, 70), 0.1f, false);
                 GameObject painting = tempBtn.gameObject.FindChild("Painting");  //找到黑点
