@@ -531,12 +531,12 @@ public class GamePanel : PanelLogic
     }
     #endregion
 
-    #region 判断左右边颜色是否选中方法
+    #region 颜色完成标记方法
     /// <summary>
-    /// 判断当前点击颜色选择框之  左右边的颜色是否选中
+    /// 显示或隐藏该颜色按钮的完成标记
     /// </summary>
-    /// <param name="index">点击颜色序列对应的编号</param>
-    /// <param name="complete">左右边之一的颜色是否选中</param>
+    /// <param name="index">颜色序列对应的编号</param>
+    /// <param name="complete">该颜色的图块是否全部涂对</param>
     public void CheckBtnState(int index, bool complete)
     {
         // Buttons are keyed from 0 by palette position, the same as index.
